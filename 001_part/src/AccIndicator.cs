@@ -1,0 +1,22 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using System.Runtime.CompilerServices;
+
+public class AccIndicator : MonoBehaviour
+{
+    /// <summary>
+    /// Runs on every enable, so each activation restarts the three-second countdown.
+    /// </summary>
+    public virtual void OnEnable()
+    {
+        StartCoroutine(turnOff());
+    }
+
+    public virtual IEnumerator turnOff()
+    {
+        yield return new WaitForSeconds(3);
+        transform.gameObject.SetActive(false);
+    }
+}

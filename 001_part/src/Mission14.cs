@@ -1,0 +1,52 @@
+using UnityEngine;
+
+public class Mission14 : MonoBehaviour
+{
+    public GameObject successPanel;
+    public GameObject successIndicator;
+    public GameObject airfield;
+    
+    
+    public bool reg01;
+    
+    public virtual void  Start ()
+    {
+        // The spawn sits 75 short of the airfield on x and 6.5 lower, so an airfield at (0, 20, 0)
+        // gives (-75, 13.5, 0).
+        float x = airfield.transform.position.x - 75;
+        // Position is a Vector3 value, so each axis is changed on a copy and then written back.
+        Vector3 y = transform.position;
+        y.x = x;
+        transform.position = y;
+       
+        x = airfield.transform.position.y - 6.5f;
+        y = transform.position;
+        y.y = x;
+        transform.position = y;
+
+        x = airfield.transform.position.z;
+        y = transform.position;
+        y.z = x;
+        transform.position = y;
+        
+        Airplane.fuel = 50;
+        Airplane.ammo = 30;
+        Airplane.targets = 3;
+        reg01 = false;
+    }
+    
+    public	virtual	void	FixedUpdate () 
+    {
+        if (enabled && Airplane.score == Airplane.targets)
+        {
+            successIndicator.SetActive(true);
+            reg01 = true;
+        }
+    }
+    
+    public	virtual	void	OnTriggerEnter ( Collider reg) 
+    {
+        if (enabled && reg.gameObject == airfield && reg01)
+            StartCoroutine(Controller.Success(successPanel));
+    }
+}

@@ -1,0 +1,44 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using System.Runtime.CompilerServices;
+
+public class ScoreStars : MonoBehaviour
+{
+    public int oldScore;
+    public Text indText;
+
+    public virtual IEnumerator Start()
+    {
+        oldScore = 0;
+        // Score is reset at scene start.
+        Airplane.score = 0;
+        yield return new WaitForSeconds(0.5f);
+        drawStars();
+    }
+
+    public virtual void FixedUpdate()
+    {
+        if (oldScore != Airplane.score)
+        {
+            drawStars();
+            oldScore = Airplane.score;
+        }
+    }
+    public virtual void drawStars()
+    {
+        // Hex alpha 33 dims the stars not yet earned.
+        var colorStart = "<color=#ffffff33>";
+        var colorEnd = "</color>";
+        var star = "★";
+        string ss = string.Empty;
+        string es = string.Empty;
+        for (int i = 0; i < Airplane.score; i++)
+            ss += star;
+        // For example, a score of 2 with 5 targets draws two bright stars and three dimmed ones.
+        for (int i = 0; i < Airplane.targets - Airplane.score; i++)
+            es += star;
+        indText.text = ss + colorStart + es + colorEnd;
+    }
+}
