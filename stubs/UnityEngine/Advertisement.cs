@@ -1,0 +1,23 @@
+// Stand-in for the Unity Ads service (UnityEngine.Advertisements): it prints the ad it would show.
+// An ad takes a second to load, at the start and after each one shown.
+namespace UnityEngine.Advertisements
+{
+    public static class Advertisement
+    {
+        static float readyAt = 1;
+        public static bool IsReady() { return Time.time >= readyAt; }
+
+        public static void Show()
+        {
+            Debug.Log("Unity Ads: ad shown");
+            readyAt = Time.time + 1;
+        }
+    }
+}
+
+// Stand-in for Boo.Lang, which NuGet does not serve: the scripts name it and use nothing of it. A
+// namespace shows in another assembly only through a type of its own.
+namespace Boo.Lang
+{
+    internal static class Namespace { }
+}
