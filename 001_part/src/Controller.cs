@@ -463,6 +463,7 @@ public class Controller : MonoBehaviour {
 	public static IEnumerator Success(GameObject successPanel) {
 		
 		yield return new WaitForSeconds(3);
+		successPanel.SetActive(true);
 	}
 
 	public static void NextLevel () {
