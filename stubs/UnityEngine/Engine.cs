@@ -15,6 +15,8 @@ namespace UnityEngine
         public static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         public static readonly List<GameObject> objects = new List<GameObject>();
         public static readonly List<Exception> errors = new List<Exception>();
+        // The host's clicks, as uGUI's event system delivers them: in the next frame, after Start.
+        public static readonly List<Action> clicks = new List<Action>();
         public static bool building;
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Call> invokes = new List<Call>();
@@ -27,7 +29,7 @@ namespace UnityEngine
         public static void Load(string name)
         {
             foreach (var o in objects) o.destroyed = true;
-            objects.Clear(); coroutines.Clear(); invokes.Clear(); destroying.Clear();
+            objects.Clear(); coroutines.Clear(); invokes.Clear(); destroying.Clear(); clicks.Clear();
             Time.levelStart = Time.now;
             Debug.Log("Loaded level " + name);
             building = true;
@@ -39,11 +41,14 @@ namespace UnityEngine
         public static void Step()
         {
             frame++;
+            Time.now += Time.deltaTime;
             for (bool again = true; again; )
             {
                 again = false;
                 foreach (var b in Scripts(false).Where(b => !b.started && Runs(b, false))) { b.started = again = true; Send(b, "Start"); }
             }
+            foreach (var click in clicks.ToList()) click();
+            clicks.Clear();
             if (Time.timeScale > 0)
             {
                 Each("FixedUpdate");
@@ -61,7 +66,6 @@ namespace UnityEngine
             foreach (var o in destroying.ToList()) Remove(o);
             destroying.Clear();
             coroutines.RemoveAll(c => c.done || !c.owner);
-            Time.now += Time.deltaTime;
             if (pendingLevel != null) { string level = pendingLevel; pendingLevel = null; Load(level); }
         }
 
