@@ -50,8 +50,11 @@ static class Game
     public static string Printed { get { return output.ToString(); } }
 
     // Scores n points as the game does: the wing passes through n tokens.
+    static int tokens;
     public static void Score(int n)
     {
-        for (int i = 0; i < n; i++) Run("add Token token" + i, "touch Airplane-Wing token" + i);
+        for (int i = 0; i < n; i++, tokens++) Run("add Token token" + tokens, "touch Airplane-Wing token" + tokens);
     }
+
+    public static void Near(Vector3 expected, Vector3 actual) { Assert.InRange((expected - actual).magnitude, 0, 0.05f); }
 }

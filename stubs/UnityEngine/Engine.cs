@@ -88,8 +88,8 @@ namespace UnityEngine
 
         static void Remove(Object o)
         {
-            var go = o as GameObject;
-            if (go == null) { var c = (Component)o; c.gameObject.components.Remove(c); c.destroyed = true; return; }
+            if (o.destroyed) return;
+            if (!(o is GameObject go)) { var c = (Component)o; c.gameObject.components.Remove(c); c.destroyed = true; return; }
             foreach (var child in go.transform.children.ToList()) Remove(child.gameObject);
             go.transform.parent = null;
             go.destroyed = true;
