@@ -135,7 +135,13 @@ namespace UnityEngine
             bool more;
             try { more = c.routine.MoveNext(); }
             catch (Exception e) { Report(e); more = false; }
-            if (!more) { c.done = true; return; }
+            if (!more)
+            {
+                c.done = true;
+                // As in Unity, a coroutine that waits for this one goes on in the same frame.
+                foreach (var waiting in coroutines.Where(w => w.waitFor == c && !w.done).ToList()) Resume(waiting);
+                return;
+            }
             var wait = c.routine.Current as WaitForSeconds;
             c.wakeAt = wait != null ? Time.now + wait.seconds : 0;
             c.waitFor = c.routine.Current as Coroutine;
