@@ -72,7 +72,7 @@ public class PropTests
     public void ASpawnerFiresABurstOfThreeAtSomethingAheadWhileItsTargetIsLive()
     {
         Level(freeFlight: -1);
-        Run("add GameObject target 0 0 100", "add BulletSpawner spawner 0 0 10", "add BulletSpawner idle 500 0 0", "step");
+        Run("add GameObject wall 0 0 100", "add GameObject target 0 50 0", "add BulletSpawner spawner 0 0 10", "add BulletSpawner idle 500 0 0", "step");
         Assert.Equal(1, Count("bullet(Clone)"));
         Assert.Equal(new Vector3(-5, 0, 10), Get("bullet(Clone)").transform.position);
         Run("step 20");
