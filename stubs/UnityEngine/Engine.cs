@@ -17,7 +17,7 @@ namespace UnityEngine
         public static readonly List<Exception> errors = new List<Exception>();
         // The host's clicks, as uGUI's event system delivers them: in the next frame, after Start.
         public static readonly List<Action> clicks = new List<Action>();
-        public static bool building;
+        internal static bool building;
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Call> invokes = new List<Call>();
         internal static readonly List<Object> destroying = new List<Object>();

@@ -44,7 +44,7 @@ namespace UnityEngine
         public bool activeSelf { get { return self; } }
         public bool activeInHierarchy { get { return self && !destroyed && (!transform.parent || transform.parent.gameObject.activeInHierarchy); } }
         // Unity 4's obsolete flag.
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
+        public bool active { get { return activeInHierarchy; } }
 
         public void SetActive(bool value)
         {
@@ -93,7 +93,7 @@ namespace UnityEngine
         public Transform transform { get { return gameObject.transform; } }
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-        public bool active { get { return gameObject.active; } set { gameObject.active = value; } }
+        public bool active { get { return gameObject.active; } }
 
         public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
         public Component GetComponent(System.Type type) { return gameObject.GetComponent(type); }
@@ -161,7 +161,7 @@ namespace UnityEngine
             set { localRotation = (up ? Quaternion.Inverse(up.rotation) * value : value).Normalized(); }
         }
 
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value.x, value.y, value.z); } }
+        public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 
         public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo = Space.Self)
         {
