@@ -50,8 +50,9 @@ public static class Scenes
         Make("googleAds", typeof(SimpleBanner), typeof(Interstitial));
         Make("airfield", typeof(Collider)).transform.position = new Vector3(300, 6.5f, 600);
         Make("Terrain", typeof(Collider)).tag = "Terrain";
-        Props(Make("supp", typeof(Rigidbody), typeof(Supplies)));
-        Find("supp").SetActive(false);
+        var supp = Make("supp", typeof(Rigidbody), typeof(Supplies));
+        Props(supp);
+        supp.SetActive(false);
         Make("canvasUI");
         Make("liveCam");
         Make("missBlinker");

@@ -45,7 +45,7 @@ namespace UnityEngine
             for (bool again = true; again; )
             {
                 again = false;
-                foreach (var b in Scripts(false).Where(b => !b.started && Runs(b, false))) { b.started = again = true; Send(b, "Start"); }
+                foreach (var b in Scripts().Where(b => Runs(b, false))) { b.started = again = true; Send(b, "Start"); }
             }
             foreach (var click in clicks.ToList()) click();
             clicks.Clear();
@@ -60,7 +60,7 @@ namespace UnityEngine
             foreach (var call in invokes.Where(i => Time.now >= i.at - 1e-6).ToList()) { invokes.Remove(call); if (call.owner) Send(call.owner, call.method); }
             Each("LateUpdate");
             GUI.drawn.Clear();
-            foreach (var b in Scripts(true).Where(b => Runs(b, true))) { GUI.color = Color.white; Send(b, "OnGUI"); }
+            foreach (var b in Scripts().Where(b => Runs(b, true))) { GUI.color = Color.white; Send(b, "OnGUI"); }
             GUI.pressed = null;
             Input.keys.Clear();
             foreach (var o in destroying.ToList()) Remove(o);
@@ -69,14 +69,15 @@ namespace UnityEngine
             if (pendingLevel != null) { string level = pendingLevel; pendingLevel = null; Load(level); }
         }
 
-        static List<MonoBehaviour> Scripts(bool started)
+        // The live objects' scripts as they stand now; callers check each one as they reach it.
+        static List<MonoBehaviour> Scripts()
         {
-            return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.started || !started).ToList();
+            return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
         }
 
         static bool Runs(MonoBehaviour b, bool started) { return b.enabled && b.gameObject.activeInHierarchy && b.started == started; }
 
-        static void Each(string message) { foreach (var b in Scripts(true).Where(b => Runs(b, true))) Send(b, message); }
+        static void Each(string message) { foreach (var b in Scripts().Where(b => Runs(b, true))) Send(b, message); }
 
         // OnEnable for the enabled scripts of an object that has become live, and of its children.
         internal static void Wake(GameObject o)
