@@ -1,5 +1,5 @@
 // Stand-in for the Unity Ads service (UnityEngine.Advertisements): it prints the ad it would show.
-// An ad takes a second to load, at the start and after each one shown.
+// An ad takes a second to load, at the start and after each one shown; none is shown before.
 namespace UnityEngine.Advertisements
 {
     public static class Advertisement
@@ -9,6 +9,7 @@ namespace UnityEngine.Advertisements
 
         public static void Show()
         {
+            if (!IsReady()) return;
             Debug.Log("Unity Ads: ad shown");
             readyAt = Time.time + 1;
         }
