@@ -24,6 +24,7 @@ public static class Scenes
         Make("IntroProp", typeof(IntroProp));
         Make("UnityAdsButton", typeof(UnityAdsButton));
         FillAll();
+        foreach (var button in new[] { intro.startButton, intro.newgameButton, intro.selMisButton }) button.SetActive(true);
     }
 
     static void Level()
@@ -38,6 +39,7 @@ public static class Scenes
         Make("Airplane-Wing", typeof(Collider)).transform.parent = plane.transform;
         var camTarget = Make("camTarget").transform;
         camTarget.parent = plane.transform;
+        Make("gun").transform.parent = plane.transform;
         Make("SingleJoystick", typeof(Joystick));
         Make("PrimaryCam", typeof(SmoothFollow)).GetComponent<SmoothFollow>().target = camTarget;
         Make("GunsightCam");
