@@ -41,6 +41,7 @@ public static class Program
                 foreach (var stick in Live().OfType<Joystick>()) stick.position = new Vector2(F(w[1]), F(w[2]));
                 break;
             case "add": Add(w); break;
+            case "set": Set(Get(w[1]), w[2], w.Skip(3).Select(F).ToArray()); break;
             case "touch": Contact(w, "OnTriggerEnter"); break;
             case "leave": Contact(w, "OnTriggerExit"); break;
             case "hit": Contact(w, "OnCollisionEnter"); break;
@@ -87,9 +88,25 @@ public static class Program
         go.SetActive(true);
     }
 
+    // set NAME FIELD V [V V]: a public number or Vector3 field of the object's script, as the inspector sets it.
+    static void Set(GameObject go, string field, float[] v)
+    {
+        var script = go.components.OfType<MonoBehaviour>().FirstOrDefault(c => c.GetType().GetField(field) != null);
+        if (script == null) throw new ArgumentException("no script of " + go.name + " has " + field);
+        var f = script.GetType().GetField(field);
+        f.SetValue(script, f.FieldType == typeof(Vector3) ? new Vector3(v[0], v[1], v[2]) : Convert.ChangeType(v[0], f.FieldType));
+    }
+
+    // An object that is not live takes part in no contact.
     static void Contact(string[] w, string message)
     {
         GameObject a = Get(w[1]), b = Get(w[2]);
+        var idle = new[] { a, b }.FirstOrDefault(o => !o.activeInHierarchy);
+        if (idle != null)
+        {
+            Console.WriteLine("no contact: " + idle.name + " is not live");
+            return;
+        }
         if (message == "OnCollisionEnter")
         {
             a.SendMessage(message, new Collision { gameObject = b });
@@ -104,7 +121,7 @@ public static class Program
 
     static void Show(GameObject go)
     {
-        Console.WriteLine(go.name + (go.activeSelf ? " active" : " inactive") + " at " + go.transform.position);
+        Console.WriteLine(go.name + (go.activeSelf ? " active" : " inactive") + " at " + go.transform.position + " turned " + go.transform.eulerAngles);
         foreach (var c in go.components.Where(c => c is MonoBehaviour || c is Text))
         {
             Console.WriteLine("  " + c.GetType().Name + (((Behaviour)c).enabled ? "" : " (disabled)"));

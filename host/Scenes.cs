@@ -52,6 +52,10 @@ public static class Scenes
         Make("googleAds", typeof(SimpleBanner), typeof(Interstitial));
         Make("airfield", typeof(Collider)).transform.position = new Vector3(300, 6.5f, 600);
         Make("Terrain", typeof(Collider)).tag = "Terrain";
+        // Live triggers: the game area and its warning zone hold the island; register01 is Mission10's.
+        foreach (var (area, size) in new[] { ("gameArea", 4000), ("gameAreaWarning", 3600) })
+            Make(area, typeof(Collider)).GetComponent<Collider>().size = new Vector3(size, size, size);
+        Make("register01", typeof(AudioSource), typeof(Collider));
         var supp = Make("supp", typeof(Rigidbody), typeof(Supplies));
         Props(supp);
         supp.SetActive(false);

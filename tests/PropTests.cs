@@ -124,10 +124,7 @@ public class PropTests
     public void MoversPingPongSpinAndTurnTheIntroProp()
     {
         Level(freeFlight: -1);
-        Run("add PingPongMover mover", "add Spinner spinner");
-        Get<PingPongMover>("mover").pointB = new Vector3(10, 0, 0);
-        Get<PingPongMover>("mover").speed = 1;
-        Get<Spinner>("spinner").speedY = 90;
+        Run("add PingPongMover mover", "add Spinner spinner", "set mover pointB 10 0 0", "set mover speed 1", "set spinner speedY 90");
         Run("step 25");
         Assert.Equal(5, Get("mover").transform.position.x, 1);
         Run("step 25");
