@@ -97,14 +97,14 @@ public static class Program
         f.SetValue(script, f.FieldType == typeof(Vector3) ? new Vector3(v[0], v[1], v[2]) : Convert.ChangeType(v[0], f.FieldType));
     }
 
-    // An object that is not live takes part in no contact.
+    // An object that is not live, or whose Collider is off, takes part in no contact.
     static void Contact(string[] w, string message)
     {
         GameObject a = Get(w[1]), b = Get(w[2]);
-        var idle = new[] { a, b }.FirstOrDefault(o => !o.activeInHierarchy);
+        var idle = new[] { a, b }.FirstOrDefault(o => !o.activeInHierarchy || o.GetComponent<Collider>() && !o.GetComponent<Collider>().enabled);
         if (idle != null)
         {
-            Console.WriteLine("no contact: " + idle.name + " is not live");
+            Console.WriteLine("no contact: " + idle.name + (idle.activeInHierarchy ? " has its Collider off" : " is not live"));
             return;
         }
         if (message == "OnCollisionEnter")

@@ -35,6 +35,8 @@ public class LevelTests
         Level(playerLevel: 2, freeFlight: 9);
         Assert.True(Get<Mission09>("Airplane").enabled && Active("miss9") && Active("stage9"));
         Assert.False(Get<Mission03>("Airplane").enabled);
+        Level(playerLevel: 10, freeFlight: 5);
+        Assert.False(Controller().isCinematic);
         Level(playerLevel: 4, freeFlight: -1);
         Assert.True(Active("miss0") && Controller().freeFlightHelper);
         Assert.DoesNotContain(Get("Airplane").components, c => c.GetType().Name.StartsWith("Mission") && ((Behaviour)c).enabled);
@@ -64,7 +66,7 @@ public class LevelTests
     [InlineData(30, 0, 30, 0, "Level 0")]    // the campaign's last level
     [InlineData(6, 7, 7, 8, "Level 0")]      // the newest chosen mission advances both
     [InlineData(9, 4, 9, 5, "Level 0")]      // an older chosen mission
-    [InlineData(30, 30, 30, 31, "Main Menu")] // the last chosen mission
+    [InlineData(30, 30, 30, 30, "Main Menu")] // the last chosen mission: the menu alone, nothing saved
     [InlineData(8, -1, 8, -1, "Level 0")]    // free flight
     public void NextLevelAdvancesSavesAndReloads(int level, int freeFlight, int newLevel, int newFreeFlight, string scene)
     {
@@ -72,9 +74,10 @@ public class LevelTests
         global::Controller.NextLevel();
         Assert.Equal(newLevel, PlayerPrefs.GetInt("Player Level", 99));
         Assert.Equal(newFreeFlight, PlayerPrefs.GetInt("Free Flight", 99));
-        Assert.Equal(1, PlayerPrefs.GetInt("New Mission", 99));
+        Assert.Equal(scene == "Level 0" ? 1 : 0, PlayerPrefs.GetInt("New Mission", 99));
         Run("step 200");
-        Assert.Equal(1, Loads(scene) - (scene == "Level 0" ? 1 : 0));
+        Assert.Equal(scene == "Level 0" ? 2 : 1, Loads("Level 0"));
+        Assert.Equal(scene == "Main Menu" ? 1 : 0, Loads("Main Menu"));
     }
 
     [Fact] // J8

@@ -118,6 +118,9 @@ public class PropTests
         }
         Assert.Equal(new float[] { 10, 20, 10, 0, 10, 20 }, stops.Take(6));
         Assert.InRange(longest, 250, 260);
+        Level(freeFlight: -1);
+        Run("add GameObject wp1 0 0 0 RailWaypoint", "add GameObject wp2 0 0 10 RailWaypoint", "add WaypointRail rail", "set rail speed 0.1", "step 270");
+        Assert.Equal(0, Get("rail").transform.position.z);
     }
 
     [Fact] // J29

@@ -114,13 +114,13 @@ public class Controller : MonoBehaviour {
 		freeFlightHelper = false;
 		isCinematic = false;
 
-		if (playerLevel == 0 || freeFlight == 1
-			|| playerLevel == 10 || freeFlight == 11
-			|| playerLevel == 17 || freeFlight == 18
-			|| playerLevel == 19 || freeFlight == 20
-			|| playerLevel == 25 || freeFlight == 26
-			|| playerLevel == 27 || freeFlight == 28
-			|| playerLevel == 30)
+		if ((freeFlight == 0 && playerLevel == 0) || freeFlight == 1
+			|| (freeFlight == 0 && playerLevel == 10) || freeFlight == 11
+			|| (freeFlight == 0 && playerLevel == 17) || freeFlight == 18
+			|| (freeFlight == 0 && playerLevel == 19) || freeFlight == 20
+			|| (freeFlight == 0 && playerLevel == 25) || freeFlight == 26
+			|| (freeFlight == 0 && playerLevel == 27) || freeFlight == 28
+			|| (freeFlight == 0 && playerLevel == 30))
 			isCinematic = true;
 
 		if (freeFlight == -1) {
@@ -390,7 +390,7 @@ public class Controller : MonoBehaviour {
 		print ("player level: " + playerLevel + " | free flight: " + freeFlight);
 	}
 
-	public void FixedUpdate () {
+	public void Update () {
 		if(Input.GetKeyUp("space")){
 			playerLevel += 1;
 			PlayerPrefs.SetInt("Player Level", playerLevel);
@@ -467,7 +467,7 @@ public class Controller : MonoBehaviour {
 	}
 
 	public static void NextLevel () {
-		if (freeFlight >= 29 && playerLevel >= 30){MainMenu();}
+		if (freeFlight >= 29 && playerLevel >= 30){MainMenu(); return;}
 		
 		if (freeFlight - 1 == playerLevel || freeFlight == 0){if(playerLevel < 30){playerLevel += 1;}}
 		if (freeFlight > 0 && freeFlight - 1 < playerLevel){freeFlight += 1;}

@@ -230,11 +230,12 @@ public class Intro : MonoBehaviour
     /// Draws tex centred while timeflow is strictly between start and end, fading in over the first
     /// fadeTime ticks and out over the last fadeTime ticks. Shares fadeAlpha with the other titles,
     /// so each title's fade-out must bring alpha back near zero before the next one fades in; with
-    /// fadeTime 40 and 40 steps of 1/40, alpha climbs from 0 to 1 and back.
+    /// fadeTime 40 and 40 steps of 1/40, alpha climbs from 0 to 1 and back. Titles stop once a start
+    /// method sets startGame, as that fade reuses fadeAlpha.
     /// </summary>
     public virtual void DrawTitle(int start, int end, Texture tex)
     {
-       if (timeflow > start && timeflow < end)
+       if (timeflow > start && timeflow < end && !startGame)
         {
 
            if (timeflow < start + fadeTime)
@@ -321,6 +322,7 @@ public class Intro : MonoBehaviour
      public virtual void StartGame()
     {
     PlayerPrefs.SetInt("Free Flight", 0);
+       fadeAlpha = 0;
        startGame = true;
     }
 

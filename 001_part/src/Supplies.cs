@@ -31,6 +31,7 @@ public class Supplies : MonoBehaviour
             // The renderer is hidden rather than the object destroyed, so sound and particles can
             // finish during the one-second wait.
             transform.renderer.enabled = false;
+            GetComponent<Collider>().enabled = false;
             yield return new WaitForSeconds(1);
             UnityEngine.Object.Destroy(transform.gameObject);
         }

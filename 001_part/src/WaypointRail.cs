@@ -38,6 +38,7 @@ public class WaypointRail : MonoBehaviour {
   		transform.rotation = waypoints[0].transform.rotation;
   		pointA = transform.position;
   		pointB = waypoints[1].transform.position;
+  		if (currentWp == (waypoints.Length-1)) {forward = false;}
   		while(true) {
    			yield return StartCoroutine(MoveObject(transform, pointA, pointB, speed));
 		}

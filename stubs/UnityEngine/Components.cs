@@ -36,6 +36,7 @@ namespace UnityEngine
     public class Collider : Component
     {
         public Vector3 size = new Vector3(1, 1, 1);
+        public bool enabled = true;
 
         internal bool Holds(Vector3 p)
         {

@@ -165,6 +165,7 @@ namespace UnityEngine
         static readonly System.Random random = new System.Random();
         // As in Unity, the int form leaves out max.
         public static int Range(int min, int max) { return min < max ? random.Next(min, max) : min; }
+        public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
     }
 
     public enum Space { World, Self }
