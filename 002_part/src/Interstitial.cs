@@ -54,4 +54,10 @@ public class Interstitial : MonoBehaviour
     private void Interstitial_OnAdClosed(object sender, EventArgs e)
     {
     }
+
+    void OnDestroy()
+    {
+        interstitial.OnAdClosed -= Interstitial_OnAdClosed;
+        interstitial.Destroy();
+    }
 }

@@ -61,6 +61,12 @@ namespace GoogleMobileAds.Api
 
         public bool IsLoaded() { return loaded; }
 
+        public void Destroy()
+        {
+            loaded = false;
+            Console.WriteLine("AdMob: interstitial " + adUnitId + " destroyed");
+        }
+
         // The player closes the ad at once.
         public void Show()
         {

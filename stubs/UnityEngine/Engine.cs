@@ -28,6 +28,7 @@ namespace UnityEngine
 
         public static void Load(string name)
         {
+            Each("OnDestroy");
             foreach (var o in objects) o.destroyed = true;
             objects.Clear(); coroutines.Clear(); invokes.Clear(); destroying.Clear(); clicks.Clear();
             Time.levelStart = Time.now;
