@@ -101,7 +101,7 @@ public static class Program
     static void Contact(string[] w, string message)
     {
         GameObject a = Get(w[1]), b = Get(w[2]);
-        var idle = new[] { a, b }.FirstOrDefault(o => !o.activeInHierarchy || o.GetComponent<Collider>() && !o.GetComponent<Collider>().enabled);
+        var idle = new[] { a, b }.FirstOrDefault(o => !o.activeInHierarchy || o.GetComponent<Collider>() is Collider c && !c.enabled);
         if (idle != null)
         {
             Console.WriteLine("no contact: " + idle.name + (idle.activeInHierarchy ? " has its Collider off" : " is not live"));

@@ -72,7 +72,7 @@ namespace UnityEngine
         {
             Vector3 d = direction.normalized;
             return Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider>())
-                .Any(c => !c.Holds(origin) && c.Cast(origin, d) <= maxDistance);
+                .Any(c => c.enabled && !c.Holds(origin) && c.Cast(origin, d) <= maxDistance);
         }
     }
 
