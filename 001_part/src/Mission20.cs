@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Boo.Lang;
 using UnityEngine.UI;
 
 public class Mission20 : MonoBehaviour

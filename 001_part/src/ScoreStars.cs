@@ -1,8 +1,6 @@
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using System.Runtime.CompilerServices;
 
 public class ScoreStars : MonoBehaviour
 {

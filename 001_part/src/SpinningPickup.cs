@@ -1,10 +1,5 @@
-using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using System.Reflection;
-using UnityEngine.UI;
-using System.Runtime.CompilerServices;
 
 public class SpinningPickup : MonoBehaviour
 {

@@ -1,7 +1,4 @@
-using System;
 using UnityEngine;
-using UnityEngine.UI;
-using System.Runtime.CompilerServices;
 
 public class Supplier : MonoBehaviour
 {

@@ -15,10 +15,3 @@ namespace UnityEngine.Advertisements
         }
     }
 }
-
-// Stand-in for Boo.Lang, which NuGet does not serve: the scripts name it and use nothing of it. A
-// namespace shows in another assembly only through a type of its own.
-namespace Boo.Lang
-{
-    internal static class Namespace { }
-}
