@@ -69,7 +69,7 @@ public partial class Airplane : MonoBehaviour {
 
 		ammo=0;
 		nextBulletNumber=0;
-		myBullet=0.ToString ();
+		myBullet="0";
 
 		rudderInput = 0;
 		rudderEffect = 0;
@@ -178,14 +178,12 @@ public partial class Airplane : MonoBehaviour {
 		windSound.audio.minDistance = altitude / 15;
 
 		// CONTROLS
-		float y = Screen.height/2 - Screen.height/2.4f + throttle*((Screen.height - Screen.height/2.25f)/100);
-		Vector3 newVec1 = throttleHand.transform.position;
-		newVec1.y = y;
-		throttleHand.transform.position = newVec1;
-		float y1 = Screen.height/2 - Screen.height/2.4f + fuelRounded*((Screen.height - Screen.height/2.25f)/100);
-		Vector3 newVec2 = fuelHand.transform.position;
-		newVec2.y = y1;
-		fuelHand.transform.position = newVec2;
+		Vector3 throttleHandPosition = throttleHand.transform.position;
+		throttleHandPosition.y = Screen.height/2 - Screen.height/2.4f + throttle*((Screen.height - Screen.height/2.25f)/100);
+		throttleHand.transform.position = throttleHandPosition;
+		Vector3 fuelHandPosition = fuelHand.transform.position;
+		fuelHandPosition.y = Screen.height/2 - Screen.height/2.4f + fuelRounded*((Screen.height - Screen.height/2.25f)/100);
+		fuelHand.transform.position = fuelHandPosition;
 		hdgText.text = heading.ToString();
 		iasText.text = speedRounded.ToString();
 		altText.text = altitude.ToString();
@@ -193,14 +191,10 @@ public partial class Airplane : MonoBehaviour {
 		clkText.text = Mathf.Floor(Time.timeSinceLevelLoad/60).ToString("00")+" : "+Mathf.Floor(Time.timeSinceLevelLoad%60).ToString("00");
 
 		// CAMERA
-		float d = -speed.magnitude/8;
-		Vector3 newVec3 = camTarget.transform.localPosition;
-		newVec3.z = d;
-		camTarget.transform.localPosition = newVec3;
-		float h = speed.magnitude/16;
-		Vector3 newVec4 = camTarget.transform.localPosition;
-		newVec4.y = h;
-		camTarget.transform.localPosition = newVec4;
+		Vector3 camTargetPosition = camTarget.transform.localPosition;
+		camTargetPosition.z = -speed.magnitude/8;
+		camTargetPosition.y = speed.magnitude/16;
+		camTarget.transform.localPosition = camTargetPosition;
 	}
 	public void OnCollisionEnter(Collision collision) {
 		// myBullet is "0" until the first shot, so before that any hit above 30 km/h destroys the
@@ -220,8 +214,7 @@ public partial class Airplane : MonoBehaviour {
 
 	public void Fire() {
 		if(ammo>0) {
-			Rigidbody aBullet;
-			aBullet = Instantiate(bullet, gun.transform.position, gun.transform.rotation) as Rigidbody;
+			Rigidbody aBullet = Instantiate(bullet, gun.transform.position, gun.transform.rotation);
 			// Storing the tag lets OnCollisionEnter ignore the plane's own bullets.
 			myBullet = aBullet.tag = "MyBullet";
 			nextBulletNumber = nextBulletNumber+1;
@@ -230,10 +223,10 @@ public partial class Airplane : MonoBehaviour {
 	}
 
 	public void CalibrateAccelerometer() {
-		Vector3 accelerator = Input.acceleration;
+		Vector3 acceleration = Input.acceleration;
 		// The pose held at Start becomes neutral: the inverse rotates that reading onto (0, 0,
 		// -1).
-		Quaternion fixedRot = Quaternion.FromToRotation(new Vector3(0f, 0, -1f), accelerator);
+		Quaternion fixedRot = Quaternion.FromToRotation(new Vector3(0f, 0, -1f), acceleration);
 		calibrationQuaternion = Quaternion.Inverse(fixedRot);
 		accIndicator.SetActive (true);
 	}

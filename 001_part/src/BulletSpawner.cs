@@ -34,14 +34,11 @@ public class BulletSpawner : MonoBehaviour
     {
         // Set before the first shot and cleared only after the cooldown, so bursts never overlap.
         live = true;
-        Rigidbody tempBullet1 = null;
-        tempBullet1 = (Rigidbody) UnityEngine.Object.Instantiate(bullet, transform.position + offset, transform.rotation);
+        Instantiate(bullet, transform.position + offset, transform.rotation);
         yield return new WaitForSeconds(burstDelay);
-        Rigidbody tempBullet2 = null;
-        tempBullet2 = (Rigidbody) UnityEngine.Object.Instantiate(bullet, transform.position + offset, transform.rotation);
+        Instantiate(bullet, transform.position + offset, transform.rotation);
         yield return new WaitForSeconds(burstDelay);
-        Rigidbody tempBullet3 = null;
-        tempBullet3 = (Rigidbody) UnityEngine.Object.Instantiate(bullet, transform.position + offset, transform.rotation);
+        Instantiate(bullet, transform.position + offset, transform.rotation);
         yield return new WaitForSeconds(delay);
         live = false;
     }

@@ -26,7 +26,7 @@ public class Mission10 : MonoBehaviour
             // contact completes the mission.
             reg01 = true;
             successIndicator.SetActive(true);
-            (register01.audio).Play();
+            register01.audio.Play();
         }
         
         if (enabled && reg.gameObject == airfield && reg01)

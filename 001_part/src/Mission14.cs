@@ -13,21 +13,12 @@ public class Mission14 : MonoBehaviour
     {
         // The spawn sits 75 short of the airfield on x and 6.5 lower, so an airfield at (0, 20, 0)
         // gives (-75, 13.5, 0).
-        float x = airfield.transform.position.x - 75;
         // Position is a Vector3 value, so each axis is changed on a copy and then written back.
-        Vector3 y = transform.position;
-        y.x = x;
-        transform.position = y;
-       
-        x = airfield.transform.position.y - 6.5f;
-        y = transform.position;
-        y.y = x;
-        transform.position = y;
-
-        x = airfield.transform.position.z;
-        y = transform.position;
-        y.z = x;
-        transform.position = y;
+        Vector3 position = transform.position;
+        position.x = airfield.transform.position.x - 75;
+        position.y = airfield.transform.position.y - 6.5f;
+        position.z = airfield.transform.position.z;
+        transform.position = position;
         
         Airplane.fuel = 50;
         Airplane.ammo = 30;

@@ -13,20 +13,11 @@ public class Mission15 : MonoBehaviour
     {
         // The plane starts 75 units before the airfield on x and 6.5 below it. An airfield at
         // (100, 0, 30) gives (25, -6.5, 30).
-        float x = airfield.transform.position.x - 75;
-        Vector3 y = transform.position;
-        y.x = x;
-        transform.position = y;
-       
-        x = airfield.transform.position.y - 6.5f;
-        y = transform.position;
-        y.y = x;
-        transform.position = y;
-
-        x = airfield.transform.position.z;
-        y = transform.position;
-        y.z = x;
-        transform.position = y;
+        Vector3 position = transform.position;
+        position.x = airfield.transform.position.x - 75;
+        position.y = airfield.transform.position.y - 6.5f;
+        position.z = airfield.transform.position.z;
+        transform.position = position;
         
         Airplane.fuel = 75;
         Airplane.ammo = 30; 

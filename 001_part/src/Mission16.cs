@@ -13,20 +13,11 @@ public class Mission16 : MonoBehaviour
     {
         // This uses the same offset from the airfield, so an airfield at (300, 15, -50) gives
         // (225, 8.5, -50).
-        float x = airfield.transform.position.x - 75;
-        Vector3 y = transform.position;
-        y.x = x;
-        transform.position = y;
-       
-        x = airfield.transform.position.y - 6.5f;
-        y = transform.position;
-        y.y = x;
-        transform.position = y;
-
-        x = airfield.transform.position.z;
-        y = transform.position;
-        y.z = x;
-        transform.position = y;
+        Vector3 position = transform.position;
+        position.x = airfield.transform.position.x - 75;
+        position.y = airfield.transform.position.y - 6.5f;
+        position.z = airfield.transform.position.z;
+        transform.position = position;
         
         Airplane.fuel = 100;
         Airplane.ammo = 150;

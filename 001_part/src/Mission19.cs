@@ -13,20 +13,11 @@ public class Mission19 : MonoBehaviour
     {
         // The spawn lies 75 units below the airfield's x and 6.5 below its y, at the same z. An
         // airfield at (400, 12, 0) gives (325, 5.5, 0).
-        float x = airfield.transform.position.x - 75;
-        Vector3 y = transform.position;
-        y.x = x;
-        transform.position = y;
-       
-        x = airfield.transform.position.y - 6.5f;
-        y = transform.position;
-        y.y = x;
-        transform.position = y;
-
-        x = airfield.transform.position.z;
-        y = transform.position;
-        y.z = x;
-        transform.position = y;
+        Vector3 position = transform.position;
+        position.x = airfield.transform.position.x - 75;
+        position.y = airfield.transform.position.y - 6.5f;
+        position.z = airfield.transform.position.z;
+        transform.position = position;
         
         Airplane.fuel = 100;
         Airplane.ammo = 100;

@@ -13,20 +13,11 @@ public class Mission21 : MonoBehaviour
     {
         // This places the plane 75 below the airfield's x and 6.5 below its y, so an airfield at
         // (80, 6.5, 20) gives (5, 0, 20).
-        float x = airfield.transform.position.x - 75;
-        Vector3 y = transform.position;
-        y.x = x;
-        transform.position = y;
-       
-        x = airfield.transform.position.y - 6.5f;
-        y = transform.position;
-        y.y = x;
-        transform.position = y;
-
-        x = airfield.transform.position.z;
-        y = transform.position;
-        y.z = x;
-        transform.position = y;
+        Vector3 position = transform.position;
+        position.x = airfield.transform.position.x - 75;
+        position.y = airfield.transform.position.y - 6.5f;
+        position.z = airfield.transform.position.z;
+        transform.position = position;
         
         Airplane.fuel = 75;
         Airplane.ammo = 100;

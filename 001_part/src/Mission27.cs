@@ -12,20 +12,11 @@ public class Mission27 : MonoBehaviour
     public virtual void  Start ()
     {
         // The plane starts 75 before the airfield's x and 6.5 below its y, at the same z.
-        float x = airfield.transform.position.x - 75;
-        Vector3 y = transform.position;
-        y.x = x;
-        transform.position = y;
-       
-        x = airfield.transform.position.y - 6.5f;
-        y = transform.position;
-        y.y = x;
-        transform.position = y;
-
-        x = airfield.transform.position.z;
-        y = transform.position;
-        y.z = x;
-        transform.position = y;
+        Vector3 position = transform.position;
+        position.x = airfield.transform.position.x - 75;
+        position.y = airfield.transform.position.y - 6.5f;
+        position.z = airfield.transform.position.z;
+        transform.position = position;
         
         Airplane.fuel = 75;
         Airplane.ammo = 100;

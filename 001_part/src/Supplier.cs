@@ -22,9 +22,8 @@ public class Supplier : MonoBehaviour
         // every 10.4 s.
         if (timeflow % 520 == 0 && count < target)
         {
-            Vector3 pos = transform.position;
-            var t = (GameObject) UnityEngine.Object.Instantiate(supp, pos, transform.rotation);
-            t.rigidbody.AddRelativeForce(0, 1200, 0);
+            GameObject supply = Instantiate(supp, transform.position, transform.rotation);
+            supply.rigidbody.AddRelativeForce(0, 1200, 0);
             count++;
         }
     }
