@@ -509,6 +509,4 @@ public class Controller : MonoBehaviour {
 	}
 
 	public void ClickExit () {Application.Quit();}
-
-	public void Main () {}
 }

@@ -191,7 +191,7 @@ public class Intro : MonoBehaviour
         {
           // The intro sequence runs only while the saved level is 0; timings are in FixedUpdate
           // ticks (timeflow), e.g. the logo shows from tick 300 to 500.
-          DrawBackground(000, 600, background);
+          DrawBackground(0, 600, background);
         DrawTitle(60, 180, author);
         DrawTitle(180, 300, presents);
         DrawTitle(300, 500, logo);
@@ -579,10 +579,5 @@ public class Intro : MonoBehaviour
     public virtual void ClickExit()
     {
         Application.Quit();
-    }
-
-
-    public virtual void Main()
-    {
     }
 }

@@ -30,13 +30,13 @@ public class ScoreStars : MonoBehaviour
         var colorStart = "<color=#ffffff33>";
         var colorEnd = "</color>";
         var star = "★";
-        string ss = string.Empty;
-        string es = string.Empty;
+        string brightStars = string.Empty;
+        string dimStars = string.Empty;
         for (int i = 0; i < Airplane.score; i++)
-            ss += star;
+            brightStars += star;
         // For example, a score of 2 with 5 targets draws two bright stars and three dimmed ones.
         for (int i = 0; i < Airplane.targets - Airplane.score; i++)
-            es += star;
-        indText.text = ss + colorStart + es + colorEnd;
+            dimStars += star;
+        indText.text = brightStars + colorStart + dimStars + colorEnd;
     }
 }

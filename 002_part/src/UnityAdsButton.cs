@@ -6,12 +6,12 @@ public class UnityAdsButton : MonoBehaviour
 
 	void OnGUI ()
 	{
-		Rect _rect = new Rect(150, 10, 150, 50);
+		Rect rect = new Rect(150, 10, 150, 50);
 
 		// OnGUI redraws every frame, so the label tracks readiness.
-		string _load = (Advertisement.IsReady()) ? "Show Ad" : "Waiting...";
+		string label = (Advertisement.IsReady()) ? "Show Ad" : "Waiting...";
 
-		if (GUI.Button(_rect, _load))
+		if (GUI.Button(rect, label))
 		{
 			Advertisement.Show();
 		}
