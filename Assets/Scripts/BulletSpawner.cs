@@ -15,7 +15,7 @@ public class BulletSpawner : MonoBehaviour
     {
         // Cleared so the first raycast hit can start a burst.
         live = false;
-        delay = UnityEngine.Random.Range(1.0f, 2.0f);
+        delay = Random.Range(1.0f, 2.0f);
         burstDelay = 0.2f;
         offset = new Vector3(-5, 0, 0);
     }

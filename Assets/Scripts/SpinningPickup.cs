@@ -28,7 +28,7 @@ public class SpinningPickup : MonoBehaviour
             // cut off.
             transform.renderer.enabled = false;
             yield return new WaitForSeconds(1);
-            UnityEngine.Object.Destroy(transform.gameObject);
+            Destroy(transform.gameObject);
         }
     }
 }

@@ -28,7 +28,7 @@ public class Supplies : MonoBehaviour
             transform.renderer.enabled = false;
             GetComponent<Collider>().enabled = false;
             yield return new WaitForSeconds(1);
-            UnityEngine.Object.Destroy(transform.gameObject);
+            Destroy(transform.gameObject);
         }
         // A supply reaching terrain-tagged ground fails the run.
         if (reg.gameObject.tag == "Terrain")
